@@ -1,0 +1,11 @@
+/// <summary>
+/// Flags occupy high bits of a tile value so they can be combined with a tile index in the lower
+/// bits.
+/// </summary>
+[System.Flags]
+public enum tk2dTileFlags {
+	None 	= 0,
+	FlipX	= 0x01000000,
+	FlipY	= 0x02000000,
+	Rot90	= 0x04000000
+}
