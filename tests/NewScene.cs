@@ -26,6 +26,7 @@ public abstract class NewScene
         modeSelection.mode = null;
         selectionOfField.field = string.Empty;
         SuperSDK.Instance.paysForTest = false;
+        EngineHost.buildScenes = new string[0];
     }
 
     protected static T Add<T>(string name) where T : Component, new()
