@@ -160,31 +160,31 @@ public class Drag3d : MonoBehaviour {
     void ResetScores()
 
     {
-        if (PlayerPrefs.GetInt("levelnumber")==4)
+        if (PlayerPrefs.GetInt("levelNumber")==4)
         {
-            PlayerPrefs.SetInt("levelnumber", 0);
+            PlayerPrefs.SetInt("levelNumber", 0);
         }
 
-        if (PlayerPrefs.GetInt("levelnumber2") == 4)
+        if (PlayerPrefs.GetInt("levelNumber2") == 4)
         {
-            PlayerPrefs.SetInt("levelnumber2", 0);
+            PlayerPrefs.SetInt("levelNumber2", 0);
         }
 
-        if (PlayerPrefs.GetInt("levelnumber3") == 4)
+        if (PlayerPrefs.GetInt("levelNumber3") == 4)
         {
-            PlayerPrefs.SetInt("levelnumber3", 0);
+            PlayerPrefs.SetInt("levelNumber3", 0);
         }
-        if (PlayerPrefs.GetInt("levelnumber4") == 4)
+        if (PlayerPrefs.GetInt("levelNumber4") == 4)
         {
-            PlayerPrefs.SetInt("levelnumber4", 0);
+            PlayerPrefs.SetInt("levelNumber4", 0);
         }
-        if (PlayerPrefs.GetInt("levelnumber5") == 4)
+        if (PlayerPrefs.GetInt("levelNumber5") == 4)
         {
-            PlayerPrefs.SetInt("levelnumber5", 0);
+            PlayerPrefs.SetInt("levelNumber5", 0);
         }
-        if (PlayerPrefs.GetInt("levelnumber6") == 4)
+        if (PlayerPrefs.GetInt("levelNumber6") == 4)
         {
-            PlayerPrefs.SetInt("levelnumber6", 0);
+            PlayerPrefs.SetInt("levelNumber6", 0);
         }
 
     }
