@@ -59,9 +59,9 @@ namespace UnityEngine
                     StartCoroutine(routine);
                 }
             }
-            catch (TargetInvocationException e)
+            catch (Exception e)
             {
-                Console.Error.WriteLine(e.InnerException);
+                Console.Error.WriteLine(e.InnerException ?? e);
             }
         }
 
