@@ -52,10 +52,7 @@ public class Drag3d : MonoBehaviour {
         Debug.Log("field = " + selectionOfField.field);
 
 
-        Vector3 v3 = new Vector3(Input.mousePosition.x, Input.mousePosition.y, distance);
-        Vector3 v3P = Camera.main.ScreenToWorldPoint(v3);
-
-        transform.position = v3P;
+        transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, distance));
 
 
 
